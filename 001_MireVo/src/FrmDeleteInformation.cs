@@ -1,45 +1,24 @@
-using Autodesk.Navisworks.Api.Interop.ComApi;
 using Autodesk.Navisworks.Api;
-using Autodesk.Navisworks.Api.Automation;
 using Autodesk.Navisworks.Api.Plugins;
-using Autodesk.Navisworks.Api.ComApi;
 using Application = Autodesk.Navisworks.Api.Application;
-using Autodesk.Navisworks.Api.DocumentParts;
-using SS = MireVo.SaveAndView;
 
-using ComApiBridge = Autodesk.Navisworks.Api.ComApi.ComApiBridge;
-using COMApi = Autodesk.Navisworks.Api.Interop.ComApi;
 
 using Microsoft.Win32;
 using Environment = System.Environment;
 using File = System.IO.File;
 using MessageBox = System.Windows.MessageBox;
-using MessageBoxImage = System.Windows.MessageBoxImage;
 using Path = System.IO.Path;
 
 using System;
 using System.IO;
 using System.Xml;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Forms;
-using System.Windows.Media.TextFormatting;
 
-using ComboBox = System.Windows.Controls.ComboBox;
-using Label = System.Windows.Controls.Label;
-using TextBox = System.Windows.Controls.TextBox;
-using ToolTip = System.Windows.Controls.ToolTip;
-using Application_S = System.Windows.Application;
-using Button = System.Windows.Controls.Button;
 using System.Data.SqlClient;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Windows.Forms.Integration;
 using MireVo.Properties;
 using System.Security.Cryptography;
-using MireVo.Action;
-using GARDELIX = MireVo.SaveAndView;
-using MireVo.WPF;
-using MireVo.Class.DataBase.WithMDB;
 using XmlDocument = System.Xml.XmlDocument;
 using XmlAttribute = System.Xml.XmlAttribute;
 using Microsoft.Win32.SafeHandles;

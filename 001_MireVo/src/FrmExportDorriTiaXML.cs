@@ -131,7 +131,7 @@ namespace MireVo
                     return;
                 }
             }
-            string PathImages = tbxFolder.Text + "\\BSImages";
+            string PathImages = System.IO.Path.Combine(tbxFolder.Text, "BSImages");
             if (chbxExportImages.Checked)
             {
                 if (!System.IO.Directory.Exists(PathImages)) System.IO.Directory.CreateDirectory(PathImages);

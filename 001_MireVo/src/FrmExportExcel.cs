@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 using Autodesk.Navisworks.Api;
 using Autodesk.Navisworks.Api.Clash;
-using ComApiBridge = Autodesk.Navisworks.Api.Interop.ComApi;
 using System.Data.SqlClient;
 using Autodesk.Navisworks.Api.Interop;
-using ComAPI = Autodesk.Navisworks.Api.Interop.ComApi;
-using Autodesk.Navisworks.Api.DocumentParts;
 using Autodesk.Navisworks.Api.Plugins;
 using GARDELIX;
 

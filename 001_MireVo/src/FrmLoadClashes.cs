@@ -7,12 +7,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Navisworks.Api;
 using Autodesk.Navisworks.Api.Clash;
-using Autodesk.Navisworks.Api.DocumentParts;
 using Autodesk.Navisworks.Api.Interop;
-using Autodesk.Navisworks.Api.Interop.ComApi;
 using Autodesk.Navisworks.Api.Plugins;
-using ComAPI = Autodesk.Navisworks.Api.Interop.ComApi;
-using ComApiBridge = Autodesk.Navisworks.Api.ComApi;
 using GARDELIX;
 
 namespace MireVo

@@ -352,14 +352,14 @@ namespace MireVo
                 currentColumn++;
             }
 
-            List<ClashInfo> ListClashInfos = GetClashFromSQL(connectionString, ref error, nameObject);
+            List<DorriTiaXMlClash> ListDorriTiaXMlClashs = GetClashFromSQL(connectionString, ref error, nameObject);
             WorkSharingInfos workSharingInfos = GetWorkSharingInfos(connectionString, ref error, nameObject);
 
             // Row 1 holds the headers, so data starts at row 2. number is the 1-based running row
             // number shown in the first column.
             int currentString = 2;
             int number = 1;
-            foreach (ClashInfo clash in ListClashInfos)
+            foreach (DorriTiaXMlClash clash in ListDorriTiaXMlClashs)
             {
                 currentColumn = 1;
                 // ElementIds and ElementCats are indexed 0 and 1. GetClashFromSQL always adds
@@ -497,9 +497,9 @@ namespace MireVo
         /// Loads the clashes stored for nameObject from the clash database. On a connection error
         /// it shows a message and returns an empty list, with error set to 1.
         /// </summary>
-        public static List<ClashInfo> GetClashFromSQL(string connectionString, ref int error, string nameObject)
+        public static List<DorriTiaXMlClash> GetClashFromSQL(string connectionString, ref int error, string nameObject)
         {
-            List<ClashInfo> ListClashes = new List<ClashInfo>();
+            List<DorriTiaXMlClash> ListClashes = new List<DorriTiaXMlClash>();
             // The database name is appended to connectionString, so the caller's string must end
             // with ";" or be empty before this point.
             string conn2 = connectionString + "Initial Catalog=" + DataBase.nameDBClash + ";";
@@ -532,7 +532,7 @@ namespace MireVo
             string decSeparator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             for (int i = 0; i < id1.Count; i++)
             {
-                ClashInfo clash = new ClashInfo();
+                DorriTiaXMlClash clash = new DorriTiaXMlClash();
                 clash.ElementIds.Add(id1[i]);
                 clash.ElementIds.Add(id2[i]);
                 clash.ElementCats.Add(name1[i]);

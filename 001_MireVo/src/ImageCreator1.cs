@@ -4,12 +4,9 @@ using System.Runtime.Remoting.Contexts;
 using Autodesk.Navisworks.Api;
 using Autodesk.Navisworks.Api.Interop;
 using Autodesk.Navisworks.Api.Clash;
-using Autodesk.Navisworks.Api.Controls;
 using Autodesk.Navisworks.Api.Plugins;
 using Microsoft.Office.Interop.Excel;
 using Application = Autodesk.Navisworks.Api.Application;
-using Comment = Autodesk.Navisworks.Api.Comment;
-using CommentStatus = Autodesk.Navisworks.Api.CommentStatus;
 
 namespace MireVo;
 

@@ -13,8 +13,8 @@ using GARDELIX;
 using MireVo.Properties;
 using System.Drawing.Imaging;
 using System.Drawing;
-using Autodesk.Navisworks.Api.DocumentParts;
 using Autodesk.Navisworks.Api.Clash;
+using LanlaLin;
 
 namespace MireVo
 {
@@ -109,6 +109,22 @@ namespace MireVo
             this.Models = Models;
         }
         public DorriTiaXMlClash() { }
+    }
+
+    /// <summary>
+    /// Коллизия вместе с именем проверки и погрешностью проверки
+    /// </summary>
+    public class ClashResultInfo
+    {
+        public string nameCheck;
+        public ClashResult clashResult;
+        public string toleranse;
+        public ClashResultInfo(string nameCheck, ClashResult clashResult, string toleranse)
+        {
+            this.nameCheck = nameCheck;
+            this.clashResult = clashResult;
+            this.toleranse = toleranse;
+        }
     }
 
     /// <summary>
