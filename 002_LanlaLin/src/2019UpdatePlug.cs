@@ -302,7 +302,8 @@ namespace LanlaLin
 
                 }
             }
-            sresult = TR.GT("Плагины установлены");
+            if (IsNewFlist)
+                sresult = TR.GT("Плагины установлены");
 
             return true;
         }
