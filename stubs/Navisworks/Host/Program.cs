@@ -8,8 +8,6 @@ static class Program
 {
     static int Main(string[] args)
     {
-        // Navisworks runs its plug-ins with visual styles on; the progress bar draws with them.
-        System.Windows.Forms.Application.EnableVisualStyles();
         Application.ActiveDocument.OpenFile(args[0]);
         ClashCurrentIssue.CurrentTest = (ClashTest)Application.ActiveDocument.GetClash().TestsData.Tests[0];
         if (args.Length > 1)
@@ -17,6 +15,8 @@ static class Program
             new MireVo.ImageCreator1().CreateImage(args[1]);
             return 0;
         }
+        // Navisworks runs its plug-ins with visual styles on; the progress bar draws with them.
+        System.Windows.Forms.Application.EnableVisualStyles();
         return new MireVo.MireVo().ExecuteCommand("MireVo");
     }
 }
