@@ -21,18 +21,15 @@ namespace Microsoft.Office.Interop.Excel
             Started.Add(this);
         }
 
-        public static List<string> SaveAll()
+        private static void SaveAll()
         {
-            var files = new List<string>();
             foreach (var sheet in Started.SelectMany(a => a.Workbooks.List).SelectMany(b => b.Sheets.List))
             {
                 string file = Path.Combine(Path.GetTempPath(), "Excel_" + sheet.Name + "_" + Guid.NewGuid().ToString("N") + ".tsv");
                 File.WriteAllText(file, sheet.ToText());
                 Console.WriteLine(file);
-                files.Add(file);
             }
             Started.Clear();
-            return files;
         }
     }
 
