@@ -112,13 +112,18 @@ public class DatabaseTests
         Assert.Equal(new[] { "АР-ВК:2", "АР-ОВ:2" }, stat.Select(r => r[0] + ":" + r[1]));
         Assert.All(stat, r => Assert.Equal(DateTime.Now.ToString("dd.MM.yyyy"), r[2]));
         Assert.Equal(4, Count(form, DataBase.nameTableClash, "Загрузка"));
+
+        Autodesk.Navisworks.Api.Application.ActiveDocument.GetClash().TestsData.Tests[0].DisplayName = "АР/ОВ";
+        LoadClashes(form, "Загрузка", images: true);
+        Assert.Equal(2, Rows(form, "SELECT image FROM " + DataBase.nameTableClash + " WHERE nameObject = @p0 AND nameCheck = @p1", "Загрузка", "АР/ОВ").Count(r => ((byte[])r[0]).Length > 0));
     }
 
     [Fact]
-    public void AcceptablePairsAreLeftOutOfTheStatisticsInEitherIdOrder()
+    public void AcceptablePairsAreLeftOutOfTheStatisticsInEitherIdOrderWhileFlaggedYes()
     {
         var form = Connected();
-        Rows(form, "INSERT INTO " + DataBase.nameTableAcceptable + " (nameObject, id1, id2) VALUES (@p0, @p1, @p2), (@p0, @p3, @p1)", "Допустимые", "100101", "200201", "300301");
+        Rows(form, "INSERT INTO " + DataBase.nameTableAcceptable + " (nameObject, id1, id2, typeAcceptable) VALUES (@p0, @p1, @p2, 'Yes'), (@p0, @p3, @p1, 'Yes'), (@p0, @p4, @p2, 'No')",
+            "Допустимые", "100101", "200201", "300301", "100102");
         LoadClashes(form, "Допустимые");
         var stat = Rows(form, "SELECT nameCheck, count FROM " + DataBase.nameTableStat + " WHERE nameObject = @p0 ORDER BY nameCheck", "Допустимые");
         Assert.Equal(new[] { "АР-ВК:1", "АР-ОВ:1" }, stat.Select(r => r[0] + ":" + r[1]));

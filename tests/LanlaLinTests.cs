@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -159,18 +160,34 @@ public class LanlaLinTests : IDisposable
     }
 
     [Fact]
-    public void ManagerSectionDownloadsItsOwnFilesAndWritesTheBatchFile()
+    public void ManagerSectionDownloadsItsOwnFilesAndWritesTheBatchFileOnlyWhenAllAreDownloaded()
     {
-        using (var server = ServerWithPlug("01.03.2026 10:00"))
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("ru-RU");
+        try
         {
-            server.Put("F_list.ini", "[Section]\nName=LanlaLin\nVersion=1.1\nDate=01.03.2026 10:00\n[File]\nName=LanlaLin.exe\nPath=*\nURL=LanlaLin/%Version%/LanlaLin.exe\n");
-            server.Put("LanlaLin/1.1/LanlaLin.exe", "new manager");
-            Run();
-            string batch = File.ReadAllText(Path.Combine(ProgramDir, "LanlaLinUpdate.bat"));
-            string downloaded = ProgramDir + "\\Update_LanlaLin__01032026_1000\\LanlaLin.exe";
-            Assert.Equal("new manager", File.ReadAllText(downloaded));
-            Assert.Contains("COPY /Y \"" + downloaded + "\" \"" + ProgramDir + "\\LanlaLin.exe\"", batch);
-            Assert.Contains("Name=LanlaLin", File.ReadAllText(Path.Combine(ProgramDir, "PlagMan_Update.txt")));
+            using (var server = ServerWithPlug("01.03.2026 10:00"))
+            {
+                server.Put("F_list.ini", "[Section]\nName=LanlaLin\nVersion=1.1\nDate=01.03.2026 10:00\n[File]\nName=LanlaLin.exe\nPath=*\nURL=LanlaLin/%Version%/LanlaLin.exe\n" +
+                    "[File]\nName=Справка.txt\nPath=*\nURL=LanlaLin/%Version%/Справка.txt\n");
+                server.Put("LanlaLin/1.1/LanlaLin.exe", "new manager");
+                Run();
+                Assert.False(File.Exists(Path.Combine(ProgramDir, "LanlaLinUpdate.bat")));
+                Assert.False(File.Exists(Path.Combine(ProgramDir, "PlagMan_Update.txt")));
+
+                server.Put("LanlaLin/1.1/Справка.txt", "справка");
+                Run();
+                string batch = File.ReadAllText(Path.Combine(ProgramDir, "LanlaLinUpdate.bat"), Encoding.GetEncoding(866));
+                string downloaded = ProgramDir + "\\Update_LanlaLin__01032026_1000\\";
+                Assert.Equal("new manager", File.ReadAllText(downloaded + "LanlaLin.exe"));
+                Assert.Contains("COPY /Y \"" + downloaded + "LanlaLin.exe\" \"" + ProgramDir + "\\LanlaLin.exe\"", batch);
+                Assert.Contains("COPY /Y \"" + downloaded + "Справка.txt\" \"" + ProgramDir + "\\Справка.txt\"", batch);
+                Assert.Contains("Name=LanlaLin", File.ReadAllText(Path.Combine(ProgramDir, "PlagMan_Update.txt")));
+            }
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
         }
     }
 

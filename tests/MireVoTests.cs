@@ -25,6 +25,8 @@ public class MireVoTests
         Assert.Equal("Стены", HelpClashes.GetCategoryFromItem(clash.Item1));
         Assert.Equal("Воздуховоды", HelpClashes.GetCategoryFromItem(clash.Item2));
         Assert.Equal("Тело > Стена 1 > Этаж 1 > АР.nwc > Проект.nwf", HelpClashes.GetNameModel(clash.Item1, 2));
+        ModelItem floor = clash.Item2.Parent.Parent;
+        Assert.All(new[] { floor, floor.Parent, floor.Parent.Parent }, item => Assert.Equal("", HelpClashes.GetIDFromItem(item) + HelpClashes.GetCategoryFromItem(item)));
         var acceptable = new List<AcceptableClash> { new AcceptableClash("100101", "200201") };
         Assert.True(HelpClashes.IsClashAcceptable(acceptable, "200201", "100101"));
         Assert.True(HelpClashes.IsClashAcceptable(acceptable, "100101", "200201"));
@@ -35,6 +37,7 @@ public class MireVoTests
     public void XmlExportWritesTheChosenClashesWithImagesAndModelNames()
     {
         Env.OpenSampleModel();
+        Autodesk.Navisworks.Api.Application.ActiveDocument.GetClash().TestsData.Tests[1].DisplayName = "АР/ВК";
         string folder = Env.NewFolder("xml");
         var form = new FrmExportDorriTiaXML();
         form.Show();
@@ -54,6 +57,7 @@ public class MireVoTests
         Assert.Equal("Тело > Стена 2 > Этаж 1 > АР.nwc > Проект.nwf", clash.Element("Models").Elements().First().Value);
         Assert.Equal(Path.Combine(folder, "BSImages", "АР-ОВ_Конфликт2.png"), (string)clash.Element("imagePath"));
         Assert.Equal(5, Directory.GetFiles(Path.Combine(folder, "BSImages"), "*.png").Length);
+        Assert.True(File.Exists(Path.Combine(folder, "BSImages", "АР_ВК_Конфликт1.png")));
 
         var again = new FrmExportDorriTiaXML();
         Assert.Equal(folder, again.tbxFolder.Text);
@@ -172,10 +176,11 @@ public class MireVoTests
     {
         Env.OpenSampleModel();
         ClashCurrentIssue.CurrentTest = (ClashTest)Autodesk.Navisworks.Api.Application.ActiveDocument.GetClash().TestsData.Tests[1];
+        ClashCurrentIssue.CurrentTest.DisplayName = "АР/ВК";
         string folder = Env.NewFolder("images");
         new ImageCreator1().CreateImage(folder);
-        Assert.Equal(new[] { "АР-ВК_Конфликт1.png", "АР-ВК_Конфликт2.png" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(x => x));
-        using (var image = Image.FromFile(Path.Combine(folder, "АР-ВК_Конфликт1.png"))) Assert.Equal(new Size(500, 500), image.Size);
+        Assert.Equal(new[] { "АР_ВК_Конфликт1.png", "АР_ВК_Конфликт2.png" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(x => x));
+        using (var image = Image.FromFile(Path.Combine(folder, "АР_ВК_Конфликт1.png"))) Assert.Equal(new Size(500, 500), image.Size);
     }
 
     [Fact]

@@ -215,7 +215,8 @@ namespace MireVo
                     {
                         // Test "Walls" with clash "Clash1" gives "BSImages\Walls_Clash1.png";
                         // results with the same test and clash names write to the same file.
-                        NameImages = System.IO.Path.Combine(PathImages, item.nameCheck + "_" + item.clashResult.DisplayName + ".png");
+                        // Characters not allowed in file names become "_".
+                        NameImages = System.IO.Path.Combine(PathImages, string.Join("_", (item.nameCheck + "_" + item.clashResult.DisplayName).Split(System.IO.Path.GetInvalidFileNameChars())) + ".png");
                         bm.Save(NameImages);
                     }
                 }

@@ -205,6 +205,7 @@ namespace MireVo
 					if (error == 1)
 					{
 						System.Windows.MessageBox.Show(TR.GT("Не удалось создать базу данных на SQL сервере! Проверьте права доступа для пользователя!"));
+						DataBase.CloseConnectDB(sqlConnection);
 						return;
 					}
 				}
@@ -212,6 +213,7 @@ namespace MireVo
 				connectionString = connectionString + "Initial Catalog=" + DataBase.nameDBClash + ";";
 				sqlConnection = DataBase.OpenConnectDB(connectionString, ref error);
 				DataBase.CheckTables(sqlConnection, ref error);
+				DataBase.CloseConnectDB(sqlConnection);
 				if (error == 1)
 				{
 					System.Windows.MessageBox.Show(TR.GT("Не удалось создать таблицу на SQL сервере! Проверьте права доступа для пользователя!"));
@@ -219,7 +221,6 @@ namespace MireVo
 				else
 				{
 					System.Windows.MessageBox.Show(TR.GT("Соединение с SQL сервером устанолено!"));
-					DataBase.CloseConnectDB(sqlConnection);
 					UpdateListObjects();
 				}
 			}
@@ -246,7 +247,7 @@ namespace MireVo
 
 		private void LoadClashes()
 		{
-			FrmLoadClashes frmLoadClashes = new FrmLoadClashes(connectionString, cbxObjects.Text);
+			using FrmLoadClashes frmLoadClashes = new FrmLoadClashes(connectionString, cbxObjects.Text);
 			frmLoadClashes.ShowDialog();
 		}
 
@@ -262,7 +263,7 @@ namespace MireVo
 			}
 			else
 			{
-				FrmDeleteInformation frmDeleteInformation = new FrmDeleteInformation(connectionString, cbxObjects.Text);
+				using FrmDeleteInformation frmDeleteInformation = new FrmDeleteInformation(connectionString, cbxObjects.Text);
 				frmDeleteInformation.ShowDialog();
 			}
 		}
@@ -303,7 +304,7 @@ namespace MireVo
 			}
 			else
 			{
-				FrmRenameObject frmRenameObject = new FrmRenameObject(connectionString, cbxObjects.Text);
+				using FrmRenameObject frmRenameObject = new FrmRenameObject(connectionString, cbxObjects.Text);
 				frmRenameObject.ShowDialog();
 				UpdateListObjects();
 			}
@@ -321,14 +322,14 @@ namespace MireVo
 			}
 			else
 			{
-				FrmExportExcel frmExportExcel = new FrmExportExcel(connectionString, cbxObjects.Text);
+				using FrmExportExcel frmExportExcel = new FrmExportExcel(connectionString, cbxObjects.Text);
 				frmExportExcel.ShowDialog();
 			}
 		}
 
 		private void btnExportBSXML_Click(object sender, EventArgs e)
 		{
-			FrmExportDorriTiaXML frmExportDorriTiaXML = new FrmExportDorriTiaXML();
+			using FrmExportDorriTiaXML frmExportDorriTiaXML = new FrmExportDorriTiaXML();
 			frmExportDorriTiaXML.ShowDialog();
 		}
 

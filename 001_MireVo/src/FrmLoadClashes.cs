@@ -47,7 +47,7 @@ namespace MireVo
         {
             int count = 0;
             // The helper reports a failed connection by setting count to 1.
-            SqlConnection conn = DataBase.OpenConnectDB(connectionString, ref count);
+            using SqlConnection conn = DataBase.OpenConnectDB(connectionString, ref count);
             if (count == 1)
             {
                 System.Windows.MessageBox.Show(TR.GT("Не удалось подключиться к SQL серверу! Проверьте все настройки для подключения"));
@@ -108,11 +108,12 @@ namespace MireVo
                             lcClCurrentIssue.OnGotFocus();
                             using (var bitmap = doc.ActiveView.GenerateThumbnail(500, 500, 1.0))                            {
                                 string tempPath = Path.GetTempPath();
-                                // Results with the same test and result names write to the same
-                                // temporary file.
-                                path = Path.Combine(tempPath, displayname + "_" + savedClash.DisplayName + ".png");
+                                // Characters not allowed in file names become "_". The temporary
+                                // file is deleted once its bytes are read.
+                                path = Path.Combine(tempPath, string.Join("_", (displayname + "_" + savedClash.DisplayName).Split(Path.GetInvalidFileNameChars())) + ".png");
                                 bitmap.Save(path);
                                 byt = File.ReadAllBytes(path);
+                                File.Delete(path);
                             }
                         }
                         // Resolved results are neither stored nor counted.

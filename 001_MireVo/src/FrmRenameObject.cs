@@ -30,7 +30,7 @@ namespace MireVo
         private void btnLoadClashes_Click(object sender, EventArgs e)
         {
             int create = 0;
-            SqlConnection myConnCount = DataBase.OpenConnectDB(connectionString, ref create);
+            using SqlConnection myConnCount = DataBase.OpenConnectDB(connectionString, ref create);
             // A value of 1 in create means the connection failed, so the method returns before any
             // table is touched.
             if (create == 1)

@@ -51,7 +51,7 @@ namespace MireVo
             }
             // This fallback runs only when the item itself gave no id. Geometry nodes often sit
             // below the node that carries the properties.
-            if (id == "")
+            if (id == "" && item.Parent != null)
             {
                 foreach (PropertyCategory elem_category in item.Parent.PropertyCategories)
                 {
@@ -72,7 +72,7 @@ namespace MireVo
                     }
                 }
             }
-            if (id == "")
+            if (id == "" && item.Parent?.Parent != null)
             {
                 foreach (PropertyCategory elem_category in item.Parent.Parent.PropertyCategories)
                 {
@@ -93,7 +93,7 @@ namespace MireVo
                     }
                 }
             }
-            if (id == "")
+            if (id == "" && item.Parent?.Parent?.Parent != null)
             {
                 foreach (PropertyCategory elem_category in item.Parent.Parent.Parent.PropertyCategories)
                 {
@@ -150,7 +150,7 @@ namespace MireVo
                 }
             }
 
-            if (category == "")
+            if (category == "" && item.Parent != null)
             {
                 foreach (PropertyCategory elem_category in item.Parent.PropertyCategories)
                 {
@@ -174,7 +174,7 @@ namespace MireVo
                 }
             }
 
-            if (category == "")
+            if (category == "" && item.Parent?.Parent != null)
             {
                 foreach (PropertyCategory elem_category in item.Parent.Parent.PropertyCategories)
                 {
@@ -198,7 +198,7 @@ namespace MireVo
                 }
             }
 
-            if (category == "")
+            if (category == "" && item.Parent?.Parent?.Parent != null)
             {
                 foreach (PropertyCategory elem_category in item.Parent.Parent.Parent.PropertyCategories)
                 {
@@ -230,12 +230,11 @@ namespace MireVo
             List<AcceptableClash> ListClashes = new List<AcceptableClash>();
             string safeNameObject = (nameObject ?? "").Replace("'", "''");
             // The name is embedded as an N'' literal, so each single quote is doubled above. For
-            // example O'Neil becomes O''Neil.
-            List<string> Listid1 = DataBase.GetListFromDB("SELECT id1 FROM " + DataBase.nameTableAcceptable + " WHERE nameObject = N'" + safeNameObject + "'", sqlcon, 0);
-            // id1 and id2 come from two separate queries and are paired by index. This assumes
-            // both queries return the same rows in the same order, and there is no ORDER BY to
-            // guarantee it.
-            List<string> Listid2 = DataBase.GetListFromDB("SELECT id2 FROM " + DataBase.nameTableAcceptable + " WHERE nameObject = N'" + safeNameObject + "'", sqlcon, 0);
+            // example O'Neil becomes O''Neil. Only pairs still flagged "Yes" count as acceptable.
+            List<string> Listid1 = DataBase.GetListFromDB("SELECT id1 FROM " + DataBase.nameTableAcceptable + " WHERE nameObject = N'" + safeNameObject + "' AND typeAcceptable = 'Yes' ORDER BY id1, id2", sqlcon, 0);
+            // id1 and id2 come from two separate queries and are paired by index. Both queries
+            // sort by id1, id2, so they return the same rows in the same order.
+            List<string> Listid2 = DataBase.GetListFromDB("SELECT id2 FROM " + DataBase.nameTableAcceptable + " WHERE nameObject = N'" + safeNameObject + "' AND typeAcceptable = 'Yes' ORDER BY id1, id2", sqlcon, 0);
 
             // Listid2 is indexed with Listid1's count, so both lists must have the same length.
             for (int i = 0; i < Listid1.Count; i++)

@@ -36,8 +36,8 @@ public class ImageCreator1
             using (Bitmap bitMap = doc.ActiveView.GenerateThumbnail(width, height, 1.0))
             {
                 // Two clashes with the same display name get the same file name, and the later one
-                // overwrites the earlier.
-                string destFilepath = Path.Combine(directoryPath, $"{clashTest.DisplayName}_{item.DisplayName}.png"); 
+                // overwrites the earlier. Characters not allowed in file names become "_".
+                string destFilepath = Path.Combine(directoryPath, string.Join("_", $"{clashTest.DisplayName}_{item.DisplayName}".Split(Path.GetInvalidFileNameChars())) + ".png"); 
                 bitMap.Save(destFilepath); 
             }
         }

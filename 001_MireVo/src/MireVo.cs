@@ -38,8 +38,8 @@ namespace MireVo
             Assembly.Load(Resources.Microsoft_Office_Interop_Excel);
 
             //открываем для выгрузки
-            var frmExportNavis = new FrmExportNavis();
-            // The form is modal, so the command returns only after it is closed.
+            using var frmExportNavis = new FrmExportNavis();
+            // The form is modal, so the command returns only after it is closed; it is disposed then.
             frmExportNavis.ShowDialog();
 
 

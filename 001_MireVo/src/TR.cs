@@ -45,11 +45,11 @@ namespace MireVo
                 if (wsStart > 0) startWhiteSpace = new string(' ', wsStart);
                 if (wsEnd > 0) endWhiteSpace = new string(' ', wsEnd);
 
-                textString = textString.TrimStart();
-                textString = textString.TrimEnd();
+                string trimmedText = textString.TrimStart();
+                trimmedText = trimmedText.TrimEnd();
 
-                if (ru_foreign.ContainsKey(textString.Replace("\n", "\\n")))
-                    return startWhiteSpace + ru_foreign[textString.Replace("\n", "\\n")].Replace("\\n", "\n") + endWhiteSpace;
+                if (ru_foreign.ContainsKey(trimmedText.Replace("\n", "\\n")))
+                    return startWhiteSpace + ru_foreign[trimmedText.Replace("\n", "\\n")].Replace("\\n", "\n") + endWhiteSpace;
             }
             catch
             {
@@ -65,7 +65,9 @@ namespace MireVo
         private static string DorriTiaDir = "%AppData%\\DorriTia";
         private static void FillDictionary(string language)
         {
-            lang = language;
+            // The language counts as loaded only once the load below has run through, so a failed
+            // load is tried again on the next call.
+            lang = "";
             ru_foreign = new Dictionary<string, string>();
             string SpecialFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\";
             string pluginDir = SpecialFolder + "\\DorriTia\\";
@@ -124,7 +126,7 @@ namespace MireVo
                     }
 
                 }
-
+                lang = language;
             }
             catch (Exception)
             {
@@ -157,12 +159,12 @@ namespace MireVo
             int verId2 = 0;
             DownloadFile df = new DownloadFile();
             Ini ini = new Ini();
-            // The downloaded server version overwrites the local version file, so the comparison
-            // below uses the number read before the download.
-            df.Download(ini.URL + "DorriTia/Translate/VersionTranslate.txt", fileVer);
-            if (System.IO.File.Exists(fileVer))
+            // The server version is downloaded beside the local version file, which takes it only
+            // after the dictionaries are downloaded, so a failed download is tried again next time.
+            df.Download(ini.URL + "DorriTia/Translate/VersionTranslate.txt", fileVer + ".new");
+            if (System.IO.File.Exists(fileVer + ".new"))
             {
-                using (StreamReader sr = new StreamReader(fileVer))
+                using (StreamReader sr = new StreamReader(fileVer + ".new"))
                 {
                     while (!sr.EndOfStream)
                     {
@@ -178,6 +180,7 @@ namespace MireVo
             {
                 df.Download(ini.URL + "DorriTia\\Translate\\BimLang_EN.xml", pluginDir + "BimLang_EN.xml");
                 df.Download(ini.URL + "DorriTia\\Translate\\BimLang_SP.xml", pluginDir + "BimLang_SP.xml");
+                System.IO.File.Copy(fileVer + ".new", fileVer, true);
             }
 
         }

@@ -15,9 +15,10 @@ namespace LanlaLin
         private static readonly DownloadFile file = new DownloadFile();
         private static readonly string sVersion = "%Version%";
 
-        ~UpdatePlug()
+        // Загрузчик общий для всех экземпляров, поэтому освобождается при завершении процесса
+        static UpdatePlug()
         {
-            file.Dispose();
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => file.Dispose();
         }
         public bool Update(out string sresult, out int isnewversion, ref Description description)
         {
@@ -305,7 +306,7 @@ namespace LanlaLin
             if (IsNewFlist)
                 sresult = TR.GT("Плагины установлены");
 
-            return true;
+            return IsNewFlist;
         }
 
         private static bool IsFileLocked(FileInfo file)
@@ -537,7 +538,7 @@ namespace LanlaLin
                 SectionIni si = new SectionIni();
                 foreach(string line in lines)
                 {
-                    var sline = line.Trim().Replace("\r", "").Split('=');
+                    var sline = line.Trim().Replace("\r", "").Split(new[] { '=' }, 2);
                     if (sline.Length < 2) continue;
                     if (sline[0] == "Name")
                         si.Name = sline[1];
@@ -580,7 +581,7 @@ namespace LanlaLin
                         fi = new FileIni(); 
                         foreach (string line in parts[ii].Split('\n'))
                         {
-                            var sline = line.Trim().Replace("\r", "").Split('=');
+                            var sline = line.Trim().Replace("\r", "").Split(new[] { '=' }, 2);
                             if (sline.Length < 2) continue;
                             if (sline[0] == "Name")
                                 fi.Name = sline[1];
@@ -650,7 +651,7 @@ namespace LanlaLin
                 secold = new SectionIni();
                 foreach (var line in lines)
                 {
-                    var sline = line.Trim().Replace("\r", "").Split('=');
+                    var sline = line.Trim().Replace("\r", "").Split(new[] { '=' }, 2);
                     if (sline.Length < 2) continue;
                     if (sline[0] == "Name")
                         secold.Name = sline[1];
@@ -687,20 +688,20 @@ namespace LanlaLin
             var copyList = new List<FileCopy>();
             if (secold == null && secnew != null)
             {
-                    GetFilesLocal(secnew, out sInfo, copyList, iniURL); // Идет с начала без записи
+                    if (!GetFilesLocal(secnew, out sInfo, copyList, iniURL)) return; // Идет с начала без записи
             }
             if (secold != null && secnew!=null)
             {
                 if (secold.Date < secnew.Date)
                 {
-                    GetFilesLocal(secnew, out sInfo, copyList, iniURL); // Обновим с записью
+                    if (!GetFilesLocal(secnew, out sInfo, copyList, iniURL)) return; // Обновим с записью
                 }
             }
             if (copyList.Count == 0) return;
             try
             {
-                // Создаем пакетный файл
-                using (StreamWriter writer = new StreamWriter(File.Create(batchFilePath)))
+                // Создаем пакетный файл в кодировке OEM, в которой его читает командная строка
+                using (StreamWriter writer = new StreamWriter(File.Create(batchFilePath), System.Text.Encoding.GetEncoding(CultureInfo.CurrentCulture.TextInfo.OEMCodePage)))
                 {
                     writer.WriteLine("@ECHO OFF");
                     writer.WriteLine("TIMEOUT /t 1 /nobreak > NUL");

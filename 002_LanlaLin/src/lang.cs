@@ -130,12 +130,12 @@ namespace LanlaLin
                 if (j > 0) eh = new string(' ', j);
 
 
-                textString = textString.TrimStart();
-                textString = textString.TrimEnd();
+                string trimmedText = textString.TrimStart();
+                trimmedText = trimmedText.TrimEnd();
 
-                if (ru_foreign.ContainsKey(textString.Replace("\n", "\\n")))
+                if (ru_foreign.ContainsKey(trimmedText.Replace("\n", "\\n")))
                 {
-                    return sh + ru_foreign[textString.Replace("\n", "\\n")].Replace("\\n", "\n") + eh;
+                    return sh + ru_foreign[trimmedText.Replace("\n", "\\n")].Replace("\\n", "\n") + eh;
                 }
 
             }
@@ -145,7 +145,9 @@ namespace LanlaLin
         }
         private static void FillDictionary(string language)
         {
-            lang = language;
+            // Язык считается загруженным только после успешного чтения файла,
+            // иначе чтение повторится при следующем вызове
+            lang = "";
             ru_foreign = new Dictionary<string, string>();
             string spath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\" + @"\DorriTia\";
             string file="";
@@ -182,7 +184,7 @@ namespace LanlaLin
                     {
                         nodeKey = xmlnode.SelectSingleNode("key");
                         nodeValue = xmlnode.SelectSingleNode("value");
-                        if (nodeKey != null && nodeValue != null)
+                        if (nodeKey != null && nodeValue != null && !ru_foreign.ContainsKey(nodeKey.InnerText))
                         {
                             string s = nodeKey.InnerText;
                             ru_foreign.Add(s, nodeValue.InnerText);
@@ -190,6 +192,7 @@ namespace LanlaLin
 
                     }
                 }
+                lang = language;
             }
             catch (Exception) { }
         }
@@ -215,10 +218,12 @@ namespace LanlaLin
             DownloadFile dscfile = new DownloadFile();
             Ini ini = new Ini();
 
-            dscfile.Download(ini.URL + @"DorriTia/Translate/VersionTranslate.txt", locFile);
-            if (System.IO.File.Exists(locFile))
+            // Локальный файл версии получает версию сервера только после скачивания словарей,
+            // иначе скачивание повторится в следующий раз
+            dscfile.Download(ini.URL + @"DorriTia/Translate/VersionTranslate.txt", locFile + ".new");
+            if (System.IO.File.Exists(locFile + ".new"))
             {
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(locFile))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(locFile + ".new"))
                 {
                     while (!sr.EndOfStream)
                     {
@@ -231,6 +236,7 @@ namespace LanlaLin
             {
                 dscfile.Download(ini.URL + @"DorriTia\Translate\BimLang_EN.xml", dir + @"BimLang_EN.xml");
                 dscfile.Download(ini.URL + @"DorriTia\Translate\BimLang_SP.xml", dir + @"BimLang_SP.xml");
+                System.IO.File.Copy(locFile + ".new", locFile, true);
             }
         }
         public static void TranslateControls(Control parent)

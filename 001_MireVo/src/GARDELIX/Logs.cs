@@ -38,10 +38,6 @@ namespace GARDELIX
         {
             try
             {
-                // Preparation runs on every call so the file name follows the current date and a
-                // log started before midnight continues in the next day's file.
-                Preparation();
-
                 // The "yyy" specifier prints a year of at least three digits, which for current
                 // years gives the same four digits as "yyyy".
                 string exception = string.Format("[{0:dd.MM.yyy HH:mm:ss.fff}] [{1}.{2}()] {3} \r\n" +
@@ -54,6 +50,10 @@ namespace GARDELIX
                 //запись в лог
                 lock (sync)
                 {
+                    // Preparation runs on every call so the file name follows the current date and a
+                    // log started before midnight continues in the next day's file. It runs under the
+                    // shared lock, like the append, so a concurrent call cannot switch the file.
+                    Preparation();
                     // Appends are serialised through the shared lock so concurrent calls from this
                     // process do not interleave lines.
                     File.AppendAllText(Filename, exception, System.Text.Encoding.UTF8);
@@ -69,13 +69,12 @@ namespace GARDELIX
         {
             try
             {
-                Preparation();
-
                 string exception = string.Format("[{0:dd.MM.yyy HH:mm:ss.fff}] {1}\r\n", DateTime.Now, Text);
 
                 //запись в лог
                 lock (sync)
                 {
+                    Preparation();
                     File.AppendAllText(Filename, exception, System.Text.Encoding.UTF8);
                 }
             }
@@ -89,15 +88,14 @@ namespace GARDELIX
         {
             try
             {
-                // Only the parent folder changes; a "Log" subfolder is still appended and the same
-                // daily file name is used.
-                Preparation(AnotherFolderPath);
-
                 string exception = string.Format("[{0:dd.MM.yyy HH:mm:ss.fff}] {1}\r\n", DateTime.Now, Text);
 
                 //запись в лог
                 lock (sync)
                 {
+                    // Only the parent folder changes; a "Log" subfolder is still appended and the same
+                    // daily file name is used.
+                    Preparation(AnotherFolderPath);
                     File.AppendAllText(Filename, exception, System.Text.Encoding.UTF8);
                 }
             }
@@ -162,9 +160,9 @@ namespace GARDELIX
         {
             try
             {
-                Preparation();
                 lock (sync)
                 {
+                    Preparation();
                     var CurDate = DateTime.Today;
                     DirectoryInfo DirInfo = new DirectoryInfo(PathToLog);
                     foreach (var file in DirInfo.EnumerateFiles())
