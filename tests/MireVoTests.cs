@@ -178,7 +178,7 @@ public class MireVoTests
         ClashCurrentIssue.CurrentTest = (ClashTest)Autodesk.Navisworks.Api.Application.ActiveDocument.GetClash().TestsData.Tests[1];
         ClashCurrentIssue.CurrentTest.DisplayName = "АР/ВК";
         string folder = Env.NewFolder("images");
-        new ImageCreator1().CreateImage(folder);
+        new ImageCreator().CreateImage(folder);
         Assert.Equal(new[] { "АР_ВК_Конфликт1.png", "АР_ВК_Конфликт2.png" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(x => x));
         using (var image = Image.FromFile(Path.Combine(folder, "АР_ВК_Конфликт1.png"))) Assert.Equal(new Size(500, 500), image.Size);
     }

@@ -12,7 +12,7 @@ static class Program
         ClashCurrentIssue.CurrentTest = (ClashTest)Application.ActiveDocument.GetClash().TestsData.Tests[0];
         if (args.Length > 1)
         {
-            new MireVo.ImageCreator1().CreateImage(args[1]);
+            new MireVo.ImageCreator().CreateImage(args[1]);
             return 0;
         }
         // Navisworks runs its plug-ins with visual styles on; the progress bar draws with them.

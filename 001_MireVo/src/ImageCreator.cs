@@ -17,7 +17,7 @@ namespace MireVo;
 /// 3. Запустить этот код и выбрать папку / защитить необходимо поменять путь.
 /// Картинки будут названы по результатам.
 /// </summary>
-public class ImageCreator1
+public class ImageCreator
 {
     public void CreateImage(string directoryPath)
     {
