@@ -23,7 +23,7 @@ public class ExcelTests
         var export = new FrmExportExcel(Env.Get<string>(form, "connectionString"), nameObject);
         export.chbxStoryClash.Checked = story;
         export.chbxDoneInfo.Checked = done;
-        export.chbxAccepteble.Checked = acceptable;
+        export.chbxAcceptable.Checked = acceptable;
         export.chbxResponsibleInfo.Checked = responsible;
         Env.Call(export, "ExportToExcel");
         Worksheet sheet = Application.Started.Last().Workbooks.List.Single().Sheets.List.Single();

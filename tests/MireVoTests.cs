@@ -73,14 +73,14 @@ public class MireVoTests
         form.tbxNameObject.Text = "Объект";
         Action export = () => Env.Call(form, "btnLoadClashes_Click", null, EventArgs.Empty);
 
-        form.cbx1.Checked = false;
+        form.chbxSelectAllSets.Checked = false;
         export();
         Assert.Equal("Не была выбрана ни одна проверка!", Env.Message);
-        form.chbxClashsesSets.SetItemChecked(0, true);
-        form.chbxSekectAllStatuses.Checked = false;
+        form.chbxClashesSets.SetItemChecked(0, true);
+        form.chbxSelectAllStatuses.Checked = false;
         export();
         Assert.Equal("Не был выбран ни один статус!", Env.Message);
-        form.chbxSekectAllStatuses.Checked = true;
+        form.chbxSelectAllStatuses.Checked = true;
         string folder = form.tbxFolder.Text;
         form.tbxFolder.Text = "";
         export();

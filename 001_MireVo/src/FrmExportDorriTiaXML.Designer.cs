@@ -29,12 +29,12 @@ namespace MireVo
         private void InitializeComponent()
         {
             this.btnLoadClashes = new System.Windows.Forms.Button();
-            this.chbxClashsesSets = new System.Windows.Forms.CheckedListBox();
+            this.chbxClashesSets = new System.Windows.Forms.CheckedListBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.cbx1 = new System.Windows.Forms.CheckBox();
+            this.chbxSelectAllSets = new System.Windows.Forms.CheckBox();
             this.chbxStatuses = new System.Windows.Forms.CheckedListBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.chbxSekectAllStatuses = new System.Windows.Forms.CheckBox();
+            this.chbxSelectAllStatuses = new System.Windows.Forms.CheckBox();
             this.gbFolder = new System.Windows.Forms.GroupBox();
             this.tbxFolder = new System.Windows.Forms.TextBox();
             this.btnSelect = new System.Windows.Forms.Button();
@@ -56,13 +56,13 @@ namespace MireVo
             this.btnLoadClashes.UseVisualStyleBackColor = true;
             this.btnLoadClashes.Click += new System.EventHandler(this.btnLoadClashes_Click);
             // 
-            // chbxClashsesSets
+            // chbxClashesSets
             // 
-            this.chbxClashsesSets.FormattingEnabled = true;
-            this.chbxClashsesSets.Location = new System.Drawing.Point(12, 32);
-            this.chbxClashsesSets.Name = "chbxClashsesSets";
-            this.chbxClashsesSets.Size = new System.Drawing.Size(297, 364);
-            this.chbxClashsesSets.TabIndex = 12;
+            this.chbxClashesSets.FormattingEnabled = true;
+            this.chbxClashesSets.Location = new System.Drawing.Point(12, 32);
+            this.chbxClashesSets.Name = "chbxClashesSets";
+            this.chbxClashesSets.Size = new System.Drawing.Size(297, 364);
+            this.chbxClashesSets.TabIndex = 12;
             // 
             // label1
             // 
@@ -73,16 +73,16 @@ namespace MireVo
             this.label1.TabIndex = 13;
             this.label1.Text = "Выберите проверки, которые необходимо выгрузить";
             // 
-            // cbx1
+            // chbxSelectAllSets
             // 
-            this.cbx1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.cbx1.AutoSize = true;
-            this.cbx1.Location = new System.Drawing.Point(12, 401);
-            this.cbx1.Name = "cbx1";
-            this.cbx1.Size = new System.Drawing.Size(91, 17);
-            this.cbx1.TabIndex = 14;
-            this.cbx1.Text = "Выбрать все";
-            this.cbx1.UseVisualStyleBackColor = true;
+            this.chbxSelectAllSets.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.chbxSelectAllSets.AutoSize = true;
+            this.chbxSelectAllSets.Location = new System.Drawing.Point(12, 401);
+            this.chbxSelectAllSets.Name = "chbxSelectAllSets";
+            this.chbxSelectAllSets.Size = new System.Drawing.Size(91, 17);
+            this.chbxSelectAllSets.TabIndex = 14;
+            this.chbxSelectAllSets.Text = "Выбрать все";
+            this.chbxSelectAllSets.UseVisualStyleBackColor = true;
             // 
             // chbxStatuses
             // 
@@ -101,15 +101,15 @@ namespace MireVo
             this.label2.TabIndex = 16;
             this.label2.Text = "Выберите статусы для выгрузки";
             // 
-            // chbxSekectAllStatuses
+            // chbxSelectAllStatuses
             // 
-            this.chbxSekectAllStatuses.AutoSize = true;
-            this.chbxSekectAllStatuses.Location = new System.Drawing.Point(315, 162);
-            this.chbxSekectAllStatuses.Name = "chbxSekectAllStatuses";
-            this.chbxSekectAllStatuses.Size = new System.Drawing.Size(91, 17);
-            this.chbxSekectAllStatuses.TabIndex = 17;
-            this.chbxSekectAllStatuses.Text = "Выбрать все";
-            this.chbxSekectAllStatuses.UseVisualStyleBackColor = true;
+            this.chbxSelectAllStatuses.AutoSize = true;
+            this.chbxSelectAllStatuses.Location = new System.Drawing.Point(315, 162);
+            this.chbxSelectAllStatuses.Name = "chbxSelectAllStatuses";
+            this.chbxSelectAllStatuses.Size = new System.Drawing.Size(91, 17);
+            this.chbxSelectAllStatuses.TabIndex = 17;
+            this.chbxSelectAllStatuses.Text = "Выбрать все";
+            this.chbxSelectAllStatuses.UseVisualStyleBackColor = true;
             // 
             // gbFolder
             // 
@@ -188,12 +188,12 @@ namespace MireVo
             this.Controls.Add(this.label3);
             this.Controls.Add(this.tbxNameObject);
             this.Controls.Add(this.gbFolder);
-            this.Controls.Add(this.chbxSekectAllStatuses);
+            this.Controls.Add(this.chbxSelectAllStatuses);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.chbxStatuses);
-            this.Controls.Add(this.cbx1);
+            this.Controls.Add(this.chbxSelectAllSets);
             this.Controls.Add(this.label1);
-            this.Controls.Add(this.chbxClashsesSets);
+            this.Controls.Add(this.chbxClashesSets);
             this.Controls.Add(this.btnLoadClashes);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "FrmExportDorriTiaXML";
@@ -209,12 +209,12 @@ namespace MireVo
 
         #endregion
         public System.Windows.Forms.Button btnLoadClashes;
-        public System.Windows.Forms.CheckedListBox chbxClashsesSets;
+        public System.Windows.Forms.CheckedListBox chbxClashesSets;
         private System.Windows.Forms.Label label1;
-        public System.Windows.Forms.CheckBox cbx1;
+        public System.Windows.Forms.CheckBox chbxSelectAllSets;
         public System.Windows.Forms.CheckedListBox chbxStatuses;
         private System.Windows.Forms.Label label2;
-        public System.Windows.Forms.CheckBox chbxSekectAllStatuses;
+        public System.Windows.Forms.CheckBox chbxSelectAllStatuses;
         private System.Windows.Forms.GroupBox gbFolder;
         public System.Windows.Forms.TextBox tbxFolder;
         public System.Windows.Forms.Button btnSelect;

@@ -26,8 +26,8 @@ namespace MireVo
             Location = HelpForms.Position();
             TR.TranslateForm(this);
             //события
-            cbx1.CheckedChanged += (sender, e) => HelpForms.cbx1_CheckedChanged(cbx1, chbxClashsesSets);
-            chbxSekectAllStatuses.CheckedChanged += (sender, e) => HelpForms.cbx1_CheckedChanged(chbxSekectAllStatuses, chbxStatuses);
+            chbxSelectAllSets.CheckedChanged += (sender, e) => HelpForms.chbxSelectAll_CheckedChanged(chbxSelectAllSets, chbxClashesSets);
+            chbxSelectAllStatuses.CheckedChanged += (sender, e) => HelpForms.chbxSelectAll_CheckedChanged(chbxSelectAllStatuses, chbxStatuses);
             btnSelect.Click += (sender, e) => HelpForms.btnSelectFolder(tbxFolder);
             //заполнение данных
             //наборы проверок
@@ -38,7 +38,7 @@ namespace MireVo
             List<string> ListNames = new List<string>(from x in ListClashTests
                                                        select x.DisplayName);
             ListNames.Sort();
-            chbxClashsesSets.Items.AddRange(ListNames.ToArray());
+            chbxClashesSets.Items.AddRange(ListNames.ToArray());
 
             //ищем коллизии
             ListClashResults = new List<ClashResultInfo>();
@@ -60,8 +60,8 @@ namespace MireVo
             chbxStatuses.Items.AddRange(ListStatuses.ToArray());
             // Set after both lists are filled and the handlers above are attached, so the handlers
             // run against the full lists.
-            cbx1.Checked = true;
-            chbxSekectAllStatuses.Checked = true;
+            chbxSelectAllSets.Checked = true;
+            chbxSelectAllStatuses.Checked = true;
             Config ini = new Config("");
             string FrmExportDorriTiaXMLtbxFolder = ini.Read("FrmExportDorriTiaXMLtbxFolder","");
             if (System.IO.Directory.Exists(FrmExportDorriTiaXMLtbxFolder)) tbxFolder.Text = FrmExportDorriTiaXMLtbxFolder;
@@ -89,7 +89,7 @@ namespace MireVo
         private void btnLoadClashes_Click(object sender, EventArgs e)
         {
             //проверки
-            if (chbxClashsesSets.CheckedItems.Count == 0)
+            if (chbxClashesSets.CheckedItems.Count == 0)
             {
                 System.Windows.MessageBox.Show(TR.GT ("Не была выбрана ни одна проверка!"));
                 return;
@@ -149,12 +149,12 @@ namespace MireVo
                 }
             }
             //получаем список выбранных наборов проверок
-            List<string> LisrSelectedSets = chbxClashsesSets.CheckedItems.Cast<string>().ToList();
-            List<string> LisrSelectedStatuses = chbxStatuses.CheckedItems.Cast<string>().ToList();
+            List<string> ListSelectedSets = chbxClashesSets.CheckedItems.Cast<string>().ToList();
+            List<string> ListSelectedStatuses = chbxStatuses.CheckedItems.Cast<string>().ToList();
             //делаем выборку по проверкам
-            List<ClashResultInfo> ListResults = ListClashResults.Where(x => LisrSelectedSets.Contains(x.nameCheck)).Select(x => x).ToList();
+            List<ClashResultInfo> ListResults = ListClashResults.Where(x => ListSelectedSets.Contains(x.nameCheck)).Select(x => x).ToList();
             //фильтр по статусам
-            ListResults = ListResults.Where(x => LisrSelectedStatuses.Contains(x.clashResult.Status.ToString())).Select(x => x).ToList();
+            ListResults = ListResults.Where(x => ListSelectedStatuses.Contains(x.clashResult.Status.ToString())).Select(x => x).ToList();
             //формируем выгрузку
             List<DorriTiaXMlClash> ListDorriTiaXMlClash = new List<DorriTiaXMlClash>();
             ProgressBarForm pbf = new ProgressBarForm(0, ListResults.Count);
@@ -180,7 +180,7 @@ namespace MireVo
                 string coordinateClash = XToSave + ";" + YToSave + ";" + ZToSave;
                 string statusClash = item.clashResult.Status.ToString();
                 string distanceClash = item.clashResult.Distance.ToString();
-                string toleranseClash = item.toleranse;
+                string toleranceClash = item.tolerance;
                 string nameClash = item.clashResult.DisplayName;
                 //выгружаем изображения
                 string NameImages = "";
@@ -220,7 +220,7 @@ namespace MireVo
                         bm.Save(NameImages);
                     }
                 }
-                DorriTiaXMlClash ODorriTiaXMlClash = new DorriTiaXMlClash(new List<string> { IdModelItem1, IdModelItem2 }, new List<string> { categoryModelItem1, categoryModelItem2 }, coordinateClash, item.clashResult.Status.ToString(), item.nameCheck, distanceClash, toleranseClash, nameClash, NameImages, ListNameModels);
+                DorriTiaXMlClash ODorriTiaXMlClash = new DorriTiaXMlClash(new List<string> { IdModelItem1, IdModelItem2 }, new List<string> { categoryModelItem1, categoryModelItem2 }, coordinateClash, item.clashResult.Status.ToString(), item.nameCheck, distanceClash, toleranceClash, nameClash, NameImages, ListNameModels);
                 ListDorriTiaXMlClash.Add(ODorriTiaXMlClash);
                 prValue++;
                 pbf.progressBar1.Value = prValue;

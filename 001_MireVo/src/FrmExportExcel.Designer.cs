@@ -31,7 +31,7 @@ namespace MireVo
             this.btnLoadClashes = new System.Windows.Forms.Button();
             this.chbxStoryClash = new System.Windows.Forms.CheckBox();
             this.chbxDoneInfo = new System.Windows.Forms.CheckBox();
-            this.chbxAccepteble = new System.Windows.Forms.CheckBox();
+            this.chbxAcceptable = new System.Windows.Forms.CheckBox();
             this.chbxResponsibleInfo = new System.Windows.Forms.CheckBox();
             this.SuspendLayout();
             // 
@@ -64,15 +64,15 @@ namespace MireVo
             this.chbxDoneInfo.Text = "Вывести информацию об обработанных";
             this.chbxDoneInfo.UseVisualStyleBackColor = true;
             // 
-            // chbxAccepteble
+            // chbxAcceptable
             // 
-            this.chbxAccepteble.AutoSize = true;
-            this.chbxAccepteble.Location = new System.Drawing.Point(12, 58);
-            this.chbxAccepteble.Name = "chbxAccepteble";
-            this.chbxAccepteble.Size = new System.Drawing.Size(212, 17);
-            this.chbxAccepteble.TabIndex = 14;
-            this.chbxAccepteble.Text = "Вывести информацию о допустимых";
-            this.chbxAccepteble.UseVisualStyleBackColor = true;
+            this.chbxAcceptable.AutoSize = true;
+            this.chbxAcceptable.Location = new System.Drawing.Point(12, 58);
+            this.chbxAcceptable.Name = "chbxAcceptable";
+            this.chbxAcceptable.Size = new System.Drawing.Size(212, 17);
+            this.chbxAcceptable.TabIndex = 14;
+            this.chbxAcceptable.Text = "Вывести информацию о допустимых";
+            this.chbxAcceptable.UseVisualStyleBackColor = true;
             // 
             // chbxResponsibleInfo
             // 
@@ -91,7 +91,7 @@ namespace MireVo
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(344, 159);
             this.Controls.Add(this.chbxResponsibleInfo);
-            this.Controls.Add(this.chbxAccepteble);
+            this.Controls.Add(this.chbxAcceptable);
             this.Controls.Add(this.chbxDoneInfo);
             this.Controls.Add(this.chbxStoryClash);
             this.Controls.Add(this.btnLoadClashes);
@@ -110,7 +110,7 @@ namespace MireVo
         public System.Windows.Forms.Button btnLoadClashes;
         public System.Windows.Forms.CheckBox chbxStoryClash;
         public System.Windows.Forms.CheckBox chbxDoneInfo;
-        public System.Windows.Forms.CheckBox chbxAccepteble;
+        public System.Windows.Forms.CheckBox chbxAcceptable;
         public System.Windows.Forms.CheckBox chbxResponsibleInfo;
     }
 }

@@ -27,13 +27,13 @@ namespace MireVo
             Config Config = new Config("");
             if (Config.Read(this.Name + "chbxStoryClash", "Да") == "Да") chbxStoryClash.Checked = true; else chbxStoryClash.Checked = false;
             if (Config.Read(this.Name + "chbxDoneInfo", "Да") == "Да") chbxDoneInfo.Checked = true; else chbxDoneInfo.Checked = false;
-            if (Config.Read(this.Name + "chbxAccepteble", "Да") == "Да") chbxAccepteble.Checked = true; else chbxAccepteble.Checked = false;
+            if (Config.Read(this.Name + "chbxAccepteble", "Да") == "Да") chbxAcceptable.Checked = true; else chbxAcceptable.Checked = false;
             if (Config.Read(this.Name + "chbxResponsibleInfo", "Да") == "Да") chbxResponsibleInfo.Checked = true; else chbxResponsibleInfo.Checked = false;
         }
         private void ExportToExcel()
         {
             // The four flags choose which sections the report includes.
-            HelpClashes.ExportToExcelInfoAboutObject(connectionString, oldNameObject, chbxStoryClash.Checked, chbxDoneInfo.Checked, chbxAccepteble.Checked, chbxResponsibleInfo.Checked);
+            HelpClashes.ExportToExcelInfoAboutObject(connectionString, oldNameObject, chbxStoryClash.Checked, chbxDoneInfo.Checked, chbxAcceptable.Checked, chbxResponsibleInfo.Checked);
             Close();
         }
         /// <summary>
@@ -44,7 +44,7 @@ namespace MireVo
             Config Config = new Config("");
             if (chbxStoryClash.Checked) Config.Write(this.Name + "chbxStoryClash", "Да"); else Config.Write(this.Name + "chbxStoryClash", "Нет");
             if (chbxDoneInfo.Checked) Config.Write(this.Name + "chbxDoneInfo", "Да"); else Config.Write(this.Name + "chbxDoneInfo", "Нет");
-            if (chbxAccepteble.Checked) Config.Write(this.Name + "chbxAccepteble", "Да"); else Config.Write(this.Name + "chbxAccepteble", "Нет");
+            if (chbxAcceptable.Checked) Config.Write(this.Name + "chbxAccepteble", "Да"); else Config.Write(this.Name + "chbxAccepteble", "Нет");
             if (chbxResponsibleInfo.Checked) Config.Write(this.Name + "chbxResponsibleInfo", "Да"); else Config.Write(this.Name + "chbxResponsibleInfo", "Нет");
         }
     }

@@ -230,12 +230,12 @@ namespace MireVo
 		{
 			string text = cbxObjects.Text;
 			SqlConnection sqlConnection = DataBase.OpenConnectDB(connectionString, ref error);
-			List<string> armature = DataBase.GetListFromDB("SELECT DISTINCT nameObject FROM " + DataBase.nameTableClash, sqlConnection, 0);
+			List<string> nameObjects = DataBase.GetListFromDB("SELECT DISTINCT nameObject FROM " + DataBase.nameTableClash, sqlConnection, 0);
 			cbxObjects.Items.Clear();
-			cbxObjects.Items.AddRange(armature.ToArray());
+			cbxObjects.Items.AddRange(nameObjects.ToArray());
 			gbMain.Enabled = true;
 			DataBase.CloseConnectDB(sqlConnection);
-			if (armature.Contains(text))
+			if (nameObjects.Contains(text))
 			{
 				cbxObjects.Text = text;
 			}

@@ -274,9 +274,9 @@ namespace MireVo
         /// header section and the row section must add the same blocks in the same order, or the
         /// values shift under the wrong headers.
         /// </summary>
-        public static void ExportToExcelInfoAboutObject(string connectionString, string nameObject, bool exportStory, bool exportDone, bool exportAccaptable, bool exportResponsible)
+        public static void ExportToExcelInfoAboutObject(string connectionString, string nameObject, bool exportStory, bool exportDone, bool exportAcceptable, bool exportResponsible)
         {
-            Workbook workBook = HelpWorkWxcel.createDoc();
+            Workbook workBook = HelpWorkExcel.createDoc();
             if (workBook == null)
             {
                 System.Windows.Forms.MessageBox.Show(TR.GT("Не удалось создать документ Excel!"));
@@ -331,7 +331,7 @@ namespace MireVo
                 currentColumn++;
             }
 
-            if (exportAccaptable)
+            if (exportAcceptable)
             {
                 curSheet.Cells[1, currentColumn] = TR.GT("Допустимая");
                 ProcessColumnExcel(curSheet, currentColumn, 10);
@@ -443,7 +443,7 @@ namespace MireVo
                     }
                 }
 
-                if (exportAccaptable)
+                if (exportAcceptable)
                 {
                     // Follows the same two-column rule as the done block.
                     if ((info != null) && (info.acceptable != null))

@@ -79,7 +79,7 @@ namespace MireVo
         /// <summary>
         /// Отмечает или снимает отметку со всех пунктов списка вместе с флажком.
         /// </summary>
-        public static void cbx1_CheckedChanged(CheckBox checkBox, CheckedListBox checkedListBox)
+        public static void chbxSelectAll_CheckedChanged(CheckBox checkBox, CheckedListBox checkedListBox)
         {
             for (int i = 0; i < checkedListBox.Items.Count; i++)
                 checkedListBox.SetItemChecked(i, checkBox.Checked);
@@ -97,7 +97,7 @@ namespace MireVo
     /// <summary>
     /// Работа с Excel.
     /// </summary>
-    public static class HelpWorkWxcel
+    public static class HelpWorkExcel
     {
         /// <summary>
         /// Запускает Excel и добавляет книгу; null, если Excel запустить не удалось.

@@ -118,12 +118,12 @@ namespace MireVo
     {
         public string nameCheck;
         public ClashResult clashResult;
-        public string toleranse;
-        public ClashResultInfo(string nameCheck, ClashResult clashResult, string toleranse)
+        public string tolerance;
+        public ClashResultInfo(string nameCheck, ClashResult clashResult, string tolerance)
         {
             this.nameCheck = nameCheck;
             this.clashResult = clashResult;
-            this.toleranse = toleranse;
+            this.tolerance = tolerance;
         }
     }
 

@@ -202,7 +202,7 @@ namespace MireVo
                     TranslateControls(c);
             }
             // Grid column headers are not controls, so they are translated separately.
-            if (parent is DataGridView) TraslateDGW(parent);
+            if (parent is DataGridView) TranslateDataGridView(parent);
         }
         public static void TranslateForm(Form form)
         {
@@ -213,7 +213,7 @@ namespace MireVo
             form.Text = TR.GT(form.Text);
         }
 
-        public static void TraslateDGW(Control c)
+        public static void TranslateDataGridView(Control c)
         {
             var parent = (DataGridView)c;
             foreach (DataGridViewColumn cell in parent.Columns)

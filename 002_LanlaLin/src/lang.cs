@@ -257,7 +257,7 @@ namespace LanlaLin
             }
             if (parent is DataGridView)
             {
-                TraslateDGW(parent);
+                TranslateDataGridView(parent);
             }
         }
 
@@ -270,7 +270,7 @@ namespace LanlaLin
             form.Text = TR.GT(form.Text);
         }
 
-        public static void TraslateDGW(Control c)
+        public static void TranslateDataGridView(Control c)
         {
             foreach (DataGridViewColumn col in ((DataGridView)c).Columns)
             {
