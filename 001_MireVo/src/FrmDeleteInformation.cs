@@ -55,11 +55,11 @@ namespace MireVo
 
         private void DeleteInformation()
         {
-            int i = 0;
-            SqlConnection conn = DataBase.OpenConnectDB(connectionString, ref i);
-            // OpenConnectDB sets i to 1 when it cannot connect. The dialog then stays open with
+            int error = 0;
+            SqlConnection conn = DataBase.OpenConnectDB(connectionString, ref error);
+            // OpenConnectDB sets error to 1 when it cannot connect. The dialog then stays open with
             // its ticks, so the user can retry.
-            if (i == 1)
+            if (error == 1)
             {
                 MessageBox.Show(TR.GT("Не удалось подключиться к SQL серверу! Проверьте все настройки для подключения"));
             }

@@ -45,10 +45,10 @@ namespace MireVo
         /// </summary>
         private void LoadClashes()
         {
-            int count = 0;
-            // The helper reports a failed connection by setting count to 1.
-            using SqlConnection conn = DataBase.OpenConnectDB(connectionString, ref count);
-            if (count == 1)
+            int error = 0;
+            // The helper reports a failed connection by setting error to 1.
+            using SqlConnection conn = DataBase.OpenConnectDB(connectionString, ref error);
+            if (error == 1)
             {
                 System.Windows.MessageBox.Show(TR.GT("Не удалось подключиться к SQL серверу! Проверьте все настройки для подключения"));
                 return;

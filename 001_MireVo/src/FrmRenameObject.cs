@@ -29,11 +29,11 @@ namespace MireVo
 
         private void btnLoadClashes_Click(object sender, EventArgs e)
         {
-            int create = 0;
-            using SqlConnection myConnCount = DataBase.OpenConnectDB(connectionString, ref create);
-            // A value of 1 in create means the connection failed, so the method returns before any
+            int error = 0;
+            using SqlConnection myConn = DataBase.OpenConnectDB(connectionString, ref error);
+            // A value of 1 in error means the connection failed, so the method returns before any
             // table is touched.
-            if (create == 1)
+            if (error == 1)
             {
                 MessageBox.Show(TR.GT("Не удалось подключиться к SQL серверу! Проверьте все настройки для подключения"));
                 return;
@@ -46,32 +46,32 @@ namespace MireVo
             // Only the values are parameters. The table names come from DataBase fields, since SQL
             // Server does not accept parameters for identifiers. Each update matches nameObject
             // exactly, so a table with no row for the old name is left unchanged.
-            SqlCommand cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableClash + " SET nameObject = @newName WHERE nameObject = @oldName", myConnCount);
+            SqlCommand cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableClash + " SET nameObject = @newName WHERE nameObject = @oldName", myConn);
             cmd1.Parameters.AddWithValue("@newName", newName);
             cmd1.Parameters.AddWithValue("@oldName", oldName);
             cmd1.ExecuteNonQuery();
 
-            cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableDone + " SET nameObject = @newName WHERE nameObject = @oldName", myConnCount);
+            cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableDone + " SET nameObject = @newName WHERE nameObject = @oldName", myConn);
             cmd1.Parameters.AddWithValue("@newName", newName);
             cmd1.Parameters.AddWithValue("@oldName", oldName);
             cmd1.ExecuteNonQuery();
 
-            cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableAcceptable + " SET nameObject = @newName WHERE nameObject = @oldName", myConnCount);
+            cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableAcceptable + " SET nameObject = @newName WHERE nameObject = @oldName", myConn);
             cmd1.Parameters.AddWithValue("@newName", newName);
             cmd1.Parameters.AddWithValue("@oldName", oldName);
             cmd1.ExecuteNonQuery();
 
-            cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableJournal + " SET nameObject = @newName WHERE nameObject = @oldName", myConnCount);
+            cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableJournal + " SET nameObject = @newName WHERE nameObject = @oldName", myConn);
             cmd1.Parameters.AddWithValue("@newName", newName);
             cmd1.Parameters.AddWithValue("@oldName", oldName);
             cmd1.ExecuteNonQuery();
 
-            cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableResponsible + " SET nameObject = @newName WHERE nameObject = @oldName", myConnCount);
+            cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableResponsible + " SET nameObject = @newName WHERE nameObject = @oldName", myConn);
             cmd1.Parameters.AddWithValue("@newName", newName);
             cmd1.Parameters.AddWithValue("@oldName", oldName);
             cmd1.ExecuteNonQuery();
 
-            cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableStat + " SET nameObject = @newName WHERE nameObject = @oldName", myConnCount);
+            cmd1 = new SqlCommand("UPDATE " + DataBase.nameTableStat + " SET nameObject = @newName WHERE nameObject = @oldName", myConn);
             cmd1.Parameters.AddWithValue("@newName", newName);
             cmd1.Parameters.AddWithValue("@oldName", oldName);
             cmd1.ExecuteNonQuery();
@@ -80,7 +80,7 @@ namespace MireVo
             // Setting OK tells the caller that the rename ran. If the form was opened with
             // ShowDialog, this also closes it.
             DialogResult=DialogResult.OK;
-            DataBase.CloseConnectDB(myConnCount);
+            DataBase.CloseConnectDB(myConn);
         }
     }
 }

@@ -98,9 +98,9 @@ namespace MireVo
               
                 if (fileSource.Length > 0)
                 {
-                    StreamReader ini = new StreamReader(fileSource, Encoding.GetEncoding("UTF-8"));
-                    string alltxt = ini.ReadToEnd();
-                    ini.Dispose();
+                    StreamReader sr = new StreamReader(fileSource, Encoding.GetEncoding("UTF-8"));
+                    string alltxt = sr.ReadToEnd();
+                    sr.Dispose();
                 
                     XmlDocument doc1 = new XmlDocument();
                     doc1.LoadXml(alltxt);
@@ -138,7 +138,7 @@ namespace MireVo
         }
         public static void UpdateLanguage()
         {
-            int verId = 0;
+            int verLocal = 0;
             string SpecialFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             string pluginDir = SpecialFolder + "\\DorriTia\\";
             string fileVer = pluginDir + "VersionTranslate.txt";
@@ -151,12 +151,12 @@ namespace MireVo
                         string ver = sr.ReadLine().Trim();
                         // Only the first line of the version file is read; a non-numeric line
                         // throws.
-                        verId = Convert.ToInt32(ver);
+                        verLocal = Convert.ToInt32(ver);
                         break;
                     }
                 }
             }
-            int verId2 = 0;
+            int verServer = 0;
             DownloadFile df = new DownloadFile();
             Ini ini = new Ini();
             // The server version is downloaded beside the local version file, which takes it only
@@ -169,14 +169,14 @@ namespace MireVo
                     while (!sr.EndOfStream)
                     {
                         string ver = sr.ReadLine().Trim();
-                        verId2 = Convert.ToInt32(ver);
+                        verServer = Convert.ToInt32(ver);
                         break;
                     }
                 }
             }
             // Dictionaries are fetched only when the server version is strictly higher than the
             // local one.
-            if (verId2 > verId)
+            if (verServer > verLocal)
             {
                 df.Download(ini.URL + "DorriTia\\Translate\\BimLang_EN.xml", pluginDir + "BimLang_EN.xml");
                 df.Download(ini.URL + "DorriTia\\Translate\\BimLang_SP.xml", pluginDir + "BimLang_SP.xml");

@@ -12,13 +12,13 @@ namespace LanlaLin
         public static readonly string FlistName = "F_list.ini";
         private static readonly string FlistNameNew = "Flistnew.ini";
         private static readonly string FCopyName = "Fcopylist.ini";
-        private static readonly DownloadFile file = new DownloadFile();
+        private static readonly DownloadFile downloader = new DownloadFile();
         private static readonly string sVersion = "%Version%";
 
         // Загрузчик общий для всех экземпляров, поэтому освобождается при завершении процесса
         static UpdatePlug()
         {
-            AppDomain.CurrentDomain.ProcessExit += (sender, e) => file.Dispose();
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => downloader.Dispose();
         }
         public bool Update(out string sresult, out int isnewversion, ref Description description)
         {
@@ -28,9 +28,9 @@ namespace LanlaLin
             var ini = new Ini();
             //Задаем прокси
             if (ini.Proxy == 0)
-                file.UnSetProxy();
+                downloader.UnSetProxy();
             else
-                file.SetProxy(ini.Server, ini.Port, ini.IsPassword, ini.Login, ini.Password);
+                downloader.SetProxy(ini.Server, ini.Port, ini.IsPassword, ini.Login, ini.Password);
 
             //Сначала скачиваем F_list с сервера
             
@@ -43,7 +43,7 @@ namespace LanlaLin
                 if (File.Exists(fileN))
                     File.Delete(fileN);
                 
-                file.Download(ini.URL + FlistName, fileN);
+                downloader.Download(ini.URL + FlistName, fileN);
             }
             catch
             {
@@ -98,17 +98,17 @@ namespace LanlaLin
                         np.Name = fils.Name;
                         np.Version = fils.Version;
 
-                        bool IsNew = false;
+                        bool IsFound = false;
                         foreach (var ver in namever)
                         {
                             if (ver.Name == np.Name && ver.Version == np.Version)
                             {
-                                IsNew = true;
+                                IsFound = true;
                                 break;
                             }
 
                         }
-                        if (!IsNew)
+                        if (!IsFound)
                             namever.Add(np);
                     }
 
@@ -116,30 +116,30 @@ namespace LanlaLin
             var lstcopylist = new List<FileCopy>();
             foreach (var np in namever)
             {
-                SectionIni lstremote = GetSectionByName(lstold, np.Name, np.Version);
-                SectionIni lstlocal = GetSectionByName(lstnew, np.Name, np.Version);
+                SectionIni secold = GetSectionByName(lstold, np.Name, np.Version);
+                SectionIni secnew = GetSectionByName(lstnew, np.Name, np.Version);
 
-                if (lstremote == null && lstlocal != null)
+                if (secold == null && secnew != null)
                 {
-                    //скачаем все по lstlocal
-                    if (!GetFilesLocal(lstlocal, out sresult, lstcopylist, ini.URL))
+                    //скачаем все по secnew
+                    if (!GetFilesLocal(secnew, out sresult, lstcopylist, ini.URL))
                     {
                         return false;
                     }
-                    if (!description.Notes.Contains(lstlocal.Name))
-                        description.Notes.Add(lstlocal.Name);
+                    if (!description.Notes.Contains(secnew.Name))
+                        description.Notes.Add(secnew.Name);
                 }
-                if (lstremote != null && lstlocal != null)
+                if (secold != null && secnew != null)
                 {
-                    if (lstremote.Date < lstlocal.Date)
+                    if (secold.Date < secnew.Date)
                     {
-                        //скачаем все по lstlocal
-                        if (!GetFilesLocal(lstlocal, out sresult, lstcopylist, ini.URL))
+                        //скачаем все по secnew
+                        if (!GetFilesLocal(secnew, out sresult, lstcopylist, ini.URL))
                         {
                             return false;
                         }
-                        if(!description.Notes.Contains(lstlocal.Name))
-                            description.Notes.Add(lstlocal.Name);
+                        if(!description.Notes.Contains(secnew.Name))
+                            description.Notes.Add(secnew.Name);
                     }
                 }
             }
@@ -357,7 +357,7 @@ namespace LanlaLin
                     if (File.Exists(fileN))
                         File.Delete(fileN);
 
-                    file.Download(iniURL + sec.HistoryURL, fileN);
+                    downloader.Download(iniURL + sec.HistoryURL, fileN);
                     var fiToolFile = new FileInfo(fileN);
                     IsDownload = true;
                     if (fiToolFile == null)
@@ -389,7 +389,7 @@ namespace LanlaLin
                     if (File.Exists(fileN))
                         File.Delete(fileN);
 
-                    file.Download(iniURL + fi.URL, fileN);
+                    downloader.Download(iniURL + fi.URL, fileN);
                     var fiToolFile = new FileInfo(fileN);
                     IsDownload =true;
                     if (fiToolFile == null)
@@ -552,8 +552,8 @@ namespace LanlaLin
                     {
                         DateTime dt;
 
-                        System.Globalization.CultureInfo en = System.Globalization.CultureInfo.CreateSpecificCulture("ru-RU");
-                        if (DateTime.TryParse(sline[1], en, System.Globalization.DateTimeStyles.None, out dt))
+                        System.Globalization.CultureInfo ru = System.Globalization.CultureInfo.CreateSpecificCulture("ru-RU");
+                        if (DateTime.TryParse(sline[1], ru, System.Globalization.DateTimeStyles.None, out dt))
                         {
                             si.Date = dt;
                         }
@@ -646,7 +646,7 @@ namespace LanlaLin
             string sInfo;
             if (File.Exists(updateInfoFile))
             {
-                CultureInfo en = CultureInfo.CreateSpecificCulture("ru-RU");
+                CultureInfo ru = CultureInfo.CreateSpecificCulture("ru-RU");
                 string[] lines = File.ReadAllText(updateInfoFile).Split('\n');
                 secold = new SectionIni();
                 foreach (var line in lines)
@@ -661,7 +661,7 @@ namespace LanlaLin
                     {
                         DateTime dt;
 
-                        if (DateTime.TryParse(sline[1], en, System.Globalization.DateTimeStyles.None, out dt))
+                        if (DateTime.TryParse(sline[1], ru, System.Globalization.DateTimeStyles.None, out dt))
                         {
                             secold.Date = dt;
                         }

@@ -120,14 +120,14 @@ namespace LanlaLin
                 {
                     return ru_foreign[textString.Replace("\n", "\\n")].Replace("\\n", "\n");
                 }
-                int i, j;
-                string sh = "";
-                string eh = "";
-                i = textString.Length - textString.TrimStart().Length;
-                j = textString.Length - textString.TrimEnd().Length;
+                int wsStart, wsEnd;
+                string startWhiteSpace = "";
+                string endWhiteSpace = "";
+                wsStart = textString.Length - textString.TrimStart().Length;
+                wsEnd = textString.Length - textString.TrimEnd().Length;
 
-                if (i > 0) sh = new string(' ', i);
-                if (j > 0) eh = new string(' ', j);
+                if (wsStart > 0) startWhiteSpace = new string(' ', wsStart);
+                if (wsEnd > 0) endWhiteSpace = new string(' ', wsEnd);
 
 
                 string trimmedText = textString.TrimStart();
@@ -135,7 +135,7 @@ namespace LanlaLin
 
                 if (ru_foreign.ContainsKey(trimmedText.Replace("\n", "\\n")))
                 {
-                    return sh + ru_foreign[trimmedText.Replace("\n", "\\n")].Replace("\\n", "\n") + eh;
+                    return startWhiteSpace + ru_foreign[trimmedText.Replace("\n", "\\n")].Replace("\\n", "\n") + endWhiteSpace;
                 }
 
             }
@@ -198,7 +198,7 @@ namespace LanlaLin
         }
         public static void UpdateLanguage()
         {
-            int verRus = 0;
+            int verLocal = 0;
             string dir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\DorriTia\";
             string locFile = dir + @"VersionTranslate.txt";
             if (System.IO.File.Exists(locFile))
@@ -207,35 +207,35 @@ namespace LanlaLin
                 {
                     while (!sr.EndOfStream)
                     {
-                        verRus = Convert.ToInt32(sr.ReadLine().Trim());
+                        verLocal = Convert.ToInt32(sr.ReadLine().Trim());
                         break;
                     }
                 }
             }
-            int verName = 0;
+            int verServer = 0;
 
             
-            DownloadFile dscfile = new DownloadFile();
+            DownloadFile df = new DownloadFile();
             Ini ini = new Ini();
 
             // Локальный файл версии получает версию сервера только после скачивания словарей,
             // иначе скачивание повторится в следующий раз
-            dscfile.Download(ini.URL + @"DorriTia/Translate/VersionTranslate.txt", locFile + ".new");
+            df.Download(ini.URL + @"DorriTia/Translate/VersionTranslate.txt", locFile + ".new");
             if (System.IO.File.Exists(locFile + ".new"))
             {
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(locFile + ".new"))
                 {
                     while (!sr.EndOfStream)
                     {
-                        verName = Convert.ToInt32(sr.ReadLine().Trim());
+                        verServer = Convert.ToInt32(sr.ReadLine().Trim());
                         break;
                     }
                 }
             }
-            if (verName > verRus)
+            if (verServer > verLocal)
             {
-                dscfile.Download(ini.URL + @"DorriTia\Translate\BimLang_EN.xml", dir + @"BimLang_EN.xml");
-                dscfile.Download(ini.URL + @"DorriTia\Translate\BimLang_SP.xml", dir + @"BimLang_SP.xml");
+                df.Download(ini.URL + @"DorriTia\Translate\BimLang_EN.xml", dir + @"BimLang_EN.xml");
+                df.Download(ini.URL + @"DorriTia\Translate\BimLang_SP.xml", dir + @"BimLang_SP.xml");
                 System.IO.File.Copy(locFile + ".new", locFile, true);
             }
         }
