@@ -152,9 +152,9 @@ namespace MireVo
             List<string> ListSelectedSets = chbxClashesSets.CheckedItems.Cast<string>().ToList();
             List<string> ListSelectedStatuses = chbxStatuses.CheckedItems.Cast<string>().ToList();
             //делаем выборку по проверкам
-            List<ClashResultInfo> ListResults = ListClashResults.Where(x => ListSelectedSets.Contains(x.nameCheck)).Select(x => x).ToList();
+            List<ClashResultInfo> ListResults = ListClashResults.Where(x => ListSelectedSets.Contains(x.nameCheck)).ToList();
             //фильтр по статусам
-            ListResults = ListResults.Where(x => ListSelectedStatuses.Contains(x.clashResult.Status.ToString())).Select(x => x).ToList();
+            ListResults = ListResults.Where(x => ListSelectedStatuses.Contains(x.clashResult.Status.ToString())).ToList();
             //формируем выгрузку
             List<DorriTiaXMlClash> ListDorriTiaXMlClash = new List<DorriTiaXMlClash>();
             ProgressBarForm pbf = new ProgressBarForm(0, ListResults.Count);
@@ -199,7 +199,7 @@ namespace MireVo
                 ListNameModels.Add(ModelName2);
                 if (chbxExportImages.Checked)
                 {
-                    LcClCurrentIssue ClashResState = LcClCurrentIssue.GetInstance((LcOpState)Autodesk.Navisworks.Api.Application.MainDocument.State);
+                    LcClCurrentIssue ClashResState = LcClCurrentIssue.GetInstance(Autodesk.Navisworks.Api.Application.MainDocument.State);
                     // The thumbnail below is taken from the active view after this step; if the
                     // step throws, an image is still saved from whatever the view shows then.
                     try

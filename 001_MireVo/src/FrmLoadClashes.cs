@@ -77,7 +77,7 @@ namespace MireVo
                 // The maximum is the total number of children across all tests, but the counter
                 // advances only for inserted rows. The bar therefore never overflows, though it
                 // may stop short of the end.
-                ProgressBarForm _progressBarForm = new ProgressBarForm(0, tests.Tests.Cast<ClashTest>().ToList().Select(x => x.Children.Count).Sum());
+                ProgressBarForm _progressBarForm = new ProgressBarForm(0, tests.Tests.Cast<ClashTest>().Select(x => x.Children.Count).Sum());
                 int i = 0;
                 _progressBarForm.Show();
                 // All rows for this object are removed before inserting, so the table holds only
@@ -181,7 +181,7 @@ namespace MireVo
                 SqlCommand CmdDel = new SqlCommand("DELETE " + DataBase.nameTableStat + " WHERE nameObject = @nameObject AND date = @date", conn);
                 CmdDel.Parameters.AddWithValue("@nameObject", oldNameObject);
                 CmdDel.Parameters.AddWithValue("@date", todayDate);
-                string dd = CmdDel.ExecuteNonQuery().ToString();
+                CmdDel.ExecuteNonQuery();
 
                 // One statistics row is written per test, even when its count is zero.
                 foreach (ClashTest test in tests.Tests)
@@ -208,8 +208,7 @@ namespace MireVo
                     Cmd.Parameters.AddWithValue("@nameCheck", displayname);
                     Cmd.Parameters.AddWithValue("@date", todayDate);
                     Cmd.Parameters.AddWithValue("@count", count1.ToString());
-                    string res = Cmd.ExecuteNonQuery().ToString();
-                    if (res != "1") System.Windows.MessageBox.Show(TR.GT("Произошла ошибка!"));
+                    if (Cmd.ExecuteNonQuery() != 1) System.Windows.MessageBox.Show(TR.GT("Произошла ошибка!"));
                 }
             }
             DataBase.CloseConnectDB(conn);

@@ -24,7 +24,6 @@ namespace MireVo
         /// </summary>
         public static string GetIDFromItem(ModelItem item)
         {
-            PropertyCategoryCollection propertyCategories = item.PropertyCategories;
             string id = "";
             if (id == "")
             {
@@ -124,7 +123,6 @@ namespace MireVo
         /// </summary>
         public static string GetCategoryFromItem(ModelItem item)
         {
-            PropertyCategoryCollection propertyCategories = item.PropertyCategories;
             string category = "";
             if (category == "")
             {
@@ -265,7 +263,7 @@ namespace MireVo
             // which deletes only rows with an empty name.
             SqlCommand cmd = new SqlCommand("DELETE " + nameTable + " WHERE nameObject = @nameObject", sqlcon);
             cmd.Parameters.AddWithValue("@nameObject", nameObject ?? "");
-            string result = cmd.ExecuteNonQuery().ToString();
+            cmd.ExecuteNonQuery();
         }
 
         /// <summary>
@@ -509,8 +507,7 @@ namespace MireVo
                 return ListClashes;
             }
 
-            SqlDataAdapter da = null;
-            da = new SqlDataAdapter("SELECT id1, name1, id2, name2, status, point, date, distance, tolerance, nameCheck FROM " + DataBase.nameTableClash + " WHERE nameObject = @nameObject", myConnection2);
+            SqlDataAdapter da = new SqlDataAdapter("SELECT id1, name1, id2, name2, status, point, date, distance, tolerance, nameCheck FROM " + DataBase.nameTableClash + " WHERE nameObject = @nameObject", myConnection2);
             da.SelectCommand.Parameters.AddWithValue("@nameObject", nameObject ?? "");
             DataSet ds = new DataSet();
             da.Fill(ds);
@@ -537,7 +534,6 @@ namespace MireVo
                 clash.ElementCats.Add(name1[i]);
                 clash.ElementCats.Add(name2[i]);
                 clash.status = status[i];
-                string listPoints = point[i];
                 // nameCheck, the name of the check, is stored in nameFile. The export writes it
                 // under the check-name header.
                 clash.nameFile = nameCheck[i];
@@ -565,8 +561,7 @@ namespace MireVo
                 return workSharingInfos;
             }
 
-            SqlDataAdapter da = null;
-            da = new SqlDataAdapter("SELECT id1, id2, date, nameUser, comment, typeStory FROM " + DataBase.nameTableJournal + " WHERE nameObject = @nameObject", myConnection2);
+            SqlDataAdapter da = new SqlDataAdapter("SELECT id1, id2, date, nameUser, comment, typeStory FROM " + DataBase.nameTableJournal + " WHERE nameObject = @nameObject", myConnection2);
             da.SelectCommand.Parameters.AddWithValue("@nameObject", nameObject ?? "");
             DataSet ds = new DataSet();
             da.Fill(ds);
@@ -701,8 +696,7 @@ namespace MireVo
         /// </summary>
         public static WorkSharingInfo GetInfoByTwoIds(WorkSharingInfos workSharingInfos, string id1, string id2)
         {
-            WorkSharingInfo info = workSharingInfos.ListWorkSharingInfo.Where(x => (x.id1 == id1 && x.id2 == id2) || (x.id2 == id1 && x.id1 == id2)).FirstOrDefault();
-            return info;
+            return workSharingInfos.ListWorkSharingInfo.Where(x => (x.id1 == id1 && x.id2 == id2) || (x.id2 == id1 && x.id1 == id2)).FirstOrDefault();
         }
 
         /// <summary>
@@ -713,7 +707,6 @@ namespace MireVo
         {
             dynamic other = xlSht.Columns[numberColumn, Type.Missing];
             other.ColumnWidth = width;
-            other = xlSht.Columns[numberColumn, Type.Missing];
             other.NumberFormat = "@";
         }
 
@@ -725,7 +718,6 @@ namespace MireVo
             if (formatWork == 1)
             {
                 //вытаскиваем путь к файлу из его свойств
-                PropertyCategoryCollection propertyCategories = item.PropertyCategories;
                 if (nameModel == "")
                 {
                     foreach (PropertyCategory elem_category in item.PropertyCategories)

@@ -22,7 +22,7 @@ public class ImageCreator
     public void CreateImage(string directoryPath)
     {
         Document doc = Application.ActiveDocument; 
-        LcClCurrentIssue ci = LcClCurrentIssue.GetInstance((LcOpState)Application.MainDocument.State); 
+        LcClCurrentIssue ci = LcClCurrentIssue.GetInstance(Application.MainDocument.State); 
 
         ClashTest clashTest = ClashCurrentIssue.CurrentTest; 
 

@@ -85,8 +85,7 @@ namespace MireVo
             // first search finds nothing.
             if (fileSource.Length == 0)
             {
-                string a = Environment.ExpandEnvironmentVariables(DorriTiaDir);
-                files = System.IO.Directory.GetFiles(a, FileName + language + ".xml", SearchOption.AllDirectories);
+                files = System.IO.Directory.GetFiles(Environment.ExpandEnvironmentVariables(DorriTiaDir), FileName + language + ".xml", SearchOption.AllDirectories);
                 if (files.Length != 0)
                 {
                     fileSource = files[0];
@@ -117,9 +116,7 @@ namespace MireVo
                         // or value are skipped.
                         if (key != null && value != null && ru_foreign.ContainsKey(key.InnerText) == false)
                         {
-                            string inner = key.InnerText;
-
-                            ru_foreign.Add(inner, value.InnerText);
+                            ru_foreign.Add(key.InnerText, value.InnerText);
                         }
 
 

@@ -150,15 +150,12 @@ namespace LanlaLin
                 fileN = ProgramDir + FCopyName;
                 if (lstcopylist.Count > 0)
                 {
-                    string ret;
                     using (StreamWriter writer = new StreamWriter(fileN))
                     {
                         foreach (var str in lstcopylist)
                         {
-                            ret = str.FileS;
-                            writer.WriteLine(ret);
-                            ret = str.FileD;
-                            writer.WriteLine(ret);
+                            writer.WriteLine(str.FileS);
+                            writer.WriteLine(str.FileD);
                         }
                     }
                 }
@@ -457,13 +454,12 @@ namespace LanlaLin
         }
         public static List<string> GetFileNames_old(string path, string mask)
         {
-            var path0 = path;
             var names = new List<string>();
 
-            if (Directory.Exists(path0))
+            if (Directory.Exists(path))
             {
 
-                var files = Directory.GetFiles(path0, mask);
+                var files = Directory.GetFiles(path, mask);
 
                 foreach (var ff in files)
                 {
@@ -475,15 +471,14 @@ namespace LanlaLin
         }
         public static List<NamesVersions> GetFileNames(string path, string mask)
         {
-            var path0 = path;
             var names = new List<NamesVersions>();
-            if (Directory.Exists(path0))
+            if (Directory.Exists(path))
             {
                 NamesVersions namever;
                 string vern;
                 string namen;
 
-                var directories = Directory.GetDirectories(path0);
+                var directories = Directory.GetDirectories(path);
                 foreach (var dir in directories)
                 {
                     vern = Path.GetFileName(dir);
@@ -566,7 +561,7 @@ namespace LanlaLin
                     var scc = new SectionIni();
                     scc.Date = si.Date;
                     scc.Description=si.Description;
-                    scc.HistoryURL =  si.HistoryURL.Replace(sVersion, ss); ;
+                    scc.HistoryURL =  si.HistoryURL.Replace(sVersion, ss);
                     scc.Name = si.Name;
                     scc.Version = ss;
                     tempList.Add(scc);

@@ -186,8 +186,7 @@ namespace LanlaLin
                         nodeValue = xmlnode.SelectSingleNode("value");
                         if (nodeKey != null && nodeValue != null && !ru_foreign.ContainsKey(nodeKey.InnerText))
                         {
-                            string s = nodeKey.InnerText;
-                            ru_foreign.Add(s, nodeValue.InnerText);
+                            ru_foreign.Add(nodeKey.InnerText, nodeValue.InnerText);
                         }
 
                     }
@@ -250,9 +249,9 @@ namespace LanlaLin
 
             if (parent is GroupBox)
             {
-                foreach (object item in ((GroupBox)parent).Controls)
+                foreach (Control item in ((GroupBox)parent).Controls)
                 {
-                    TranslateControls((Control)item);
+                    TranslateControls(item);
                 }
             }
             if (parent is DataGridView)

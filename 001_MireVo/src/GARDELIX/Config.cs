@@ -24,11 +24,6 @@ namespace GARDELIX
         {
             Assembly assem = Assembly.GetExecutingAssembly();
 
-            UriBuilder uri = new UriBuilder(assem.CodeBase);
-            string localPath = Uri.UnescapeDataString(uri.Path);
-
-            string dir = Path.GetDirectoryName(localPath);
-
             string name = assem.GetName().Name;
 
             string folder_Personal = Environment.GetFolderPath(Environment.SpecialFolder.Personal);

@@ -145,10 +145,7 @@ namespace GARDELIX
         {
             //получить данные о сборке
             Assembly assem = Assembly.GetExecutingAssembly();
-            UriBuilder uri = new UriBuilder(assem.CodeBase);
-            string localPath = Uri.UnescapeDataString(uri.Path);
-            // Logs go to the desktop, not the assembly folder; the code base path above is
-            // computed but not used.
+            // Logs go to the desktop, not the assembly folder.
             AssemblyDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             AssemblyName = assem.GetName().Name;
         }
